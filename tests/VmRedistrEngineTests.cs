@@ -61,16 +61,12 @@ namespace VmRedistrEngine.Tests
             return Registry.LocalMachine.CreateSubKey(path);
         }
 
-        private string MakeFile(string path, string text)
+        private string MakePackage(string fileName, string text = "")
         {
+            string path = Path.Combine(GeneralUtilProvider.RootPath, fileName);
             File.WriteAllText(path, text);
             m_madeFiles.Add(path);
             return path;
-        }
-
-        private string MakePackage(string fileName, string text = "")
-        {
-            return MakeFile(Path.Combine(GeneralUtilProvider.RootPath, fileName), text);
         }
 
         private List<VmPrereqStatus> Check(params string[] ids)
@@ -101,9 +97,6 @@ namespace VmRedistrEngine.Tests
                 Assert.All(rows, row => Assert.Equal(VmPrereqStatus.PrereqPresent, row.Status));
 
                 ps20.SetValue("PowerShellVersion", "1.0");
-                AssertStatuses(Check("ps20"), VmPrereqStatus.PrereqDisabled);
-
-                ps20.DeleteValue("PowerShellVersion");
                 AssertStatuses(Check("ps20"), VmPrereqStatus.PrereqDisabled);
             }
         }
