@@ -254,9 +254,9 @@ namespace VmRedistrEngine
                 string strFileName  = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), strDllPath);
                 var   info          = FileVersionInfo.GetVersionInfo(strFileName);
                 // The comparison is by version, not by text, so 10.0.40219 counts as at least
-                // 10.0.30319. Only a missing file is caught, and a malformed version string throws
-                // to the caller.
-                var   cur           = new Version(info.FileVersion);
+                // 10.0.30319. The file's numeric version parts are used, so a DLL with no version
+                // resource reads as 0.0.0.0 and text after the numbers is ignored.
+                var   cur           = new Version(info.FileMajorPart, info.FileMinorPart, info.FileBuildPart, info.FilePrivatePart);
                 var   tgt           = new Version(strTargetVersion);
 
                 result = (cur >= tgt);

@@ -107,7 +107,10 @@ namespace VmRedistrEngine.Tests
             AssertStatuses(Check("crt10"), VmPrereqStatus.PrereqDisabled);
 
             m_madeFiles.Add(CrtDllPath);
-            File.Copy(typeof(object).Assembly.Location, CrtDllPath);
+            File.WriteAllText(CrtDllPath, "no version resource");
+            AssertStatuses(Check("crt10"), VmPrereqStatus.PrereqDisabled);
+
+            File.Copy(typeof(object).Assembly.Location, CrtDllPath, true);
             AssertStatuses(Check("crt10"), VmPrereqStatus.PrereqDisabled);
 
             File.Copy(typeof(VmRedistrEngineTests).Assembly.Location, CrtDllPath, true);
