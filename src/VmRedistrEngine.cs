@@ -239,6 +239,8 @@ namespace VmRedistrEngine
                         result = true;
                     }
                 }
+
+                rk.Close();
             }
 
             return result;
@@ -314,9 +316,12 @@ namespace VmRedistrEngine
             wusa.Start();
             wusa.WaitForExit();
 
+            int exitCode                        = wusa.ExitCode;
+            wusa.Dispose();
+
             // Exit code 3010 means success with a reboot required. Any other code, including 0,
             // returns false.
-            return (wusa.ExitCode == 3010);
+            return (exitCode == 3010);
         }
 
         private bool PerformEXEInstallation(string strExePath)
@@ -331,8 +336,11 @@ namespace VmRedistrEngine
             exe.Start();
             exe.WaitForExit();
 
+            int exitCode                        = exe.ExitCode;
+            exe.Dispose();
+
             // As with the wusa path, only 3010 counts as success that needs a reboot.
-            return (exe.ExitCode == 3010);
+            return (exitCode == 3010);
         }
 
         #endregion
