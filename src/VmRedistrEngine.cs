@@ -304,11 +304,11 @@ namespace VmRedistrEngine
             return result;
         }
 
-        private bool PerformWUSAInstallation(string strMsiPath)
+        private bool PerformWUSAInstallation(string strMsuPath)
         {
             Process wusa                        = new Process();
             wusa.StartInfo.FileName             = "wusa.exe";
-            wusa.StartInfo.Arguments            = "/quiet /norestart \"" + strMsiPath + "\"";
+            wusa.StartInfo.Arguments            = "/quiet /norestart \"" + strMsuPath + "\"";
             wusa.StartInfo.UseShellExecute      = false;
             wusa.StartInfo.RedirectStandardOutput = false;
             wusa.StartInfo.CreateNoWindow       = true;
