@@ -59,29 +59,29 @@ namespace VmRedistrEngine
                 {
                     // The text after the last dot picks the installer. A command with no dot
                     // yields the whole string, and any extension other than msi, msu or exe leaves
-                    // isSucceed false, so the item is only checked again.
+                    // isRebootNeeded false, so the item is only checked again.
                     string fileExtension    = redistr.Command.Substring(redistr.Command.LastIndexOf('.') + 1);
                     string fileFullPath     = Path.Combine(GeneralUtilProvider.RootPath, redistr.Command);
 
-                    bool isSucceed = false;
+                    bool isRebootNeeded = false;
 
                     switch (fileExtension)
                     {
                         case "msi":
-                            isSucceed = PerformMSIInstallation(fileFullPath);
+                            isRebootNeeded = PerformMSIInstallation(fileFullPath);
                             break;
                         case "msu":
-                            isSucceed = PerformWUSAInstallation(fileFullPath);
+                            isRebootNeeded = PerformWUSAInstallation(fileFullPath);
                             break;
                         case "exe":
-                            isSucceed = PerformEXEInstallation(fileFullPath);
+                            isRebootNeeded = PerformEXEInstallation(fileFullPath);
                             break;
                     }
 
                     // Each installer returns true only when it reports that a reboot is needed.
                     // Any other outcome, including a clean install, falls through to a fresh
                     // presence check.
-                    if (isSucceed)
+                    if (isRebootNeeded)
                     {
                         m_lstWarningList.Add(redistr.RedistrID);
                         redistr.Status = VmPrereqStatus.PrereqRebootNeeded;
