@@ -20,65 +20,37 @@ namespace VmRedistrEngine
 
         public string GetRedistrDllPath(string strRedistrID)
         {
-            string dllPath          = string.Empty;
-
-            dllPath                 = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DLL");
-
-            return dllPath;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DLL");
         }
 
         public string GetRedistrDllVersion(string strRedistrID)
         {
-            string dllVersion       = string.Empty;
-
-            dllVersion              = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DLL_VERSION");
-
-            return dllVersion;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DLL_VERSION");
         }
 
         public string GetRedistrDescrption(string strRedistrID)
         {
-            string description      = string.Empty;
-
-            description = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DESCR");
-
-            return description;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DESCR");
         }
 
         public string GetRedistrRegPath(string strRedistrID)
         {
-            string regPath          = string.Empty;
-
-            regPath = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGPATH");
-
-            return regPath;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGPATH");
         }
 
         public string GetRedistrRegKey(string strRedistrID)
         {
-            string regKey           = string.Empty;
-
-            regKey = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY");
-    
-            return regKey;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY");
         }
 
         public string GetRedistrRegKeyValue(string strRedistrID)
         {
-            string regKeyValue      = string.Empty;
-
-            regKeyValue             = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY_VALUE");
-
-            return regKeyValue;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY_VALUE");
         }
 
         public string GetRedistrRegKeyTarget(string strRedistrID)
         {
-            string regKeyTarget     = string.Empty;
-
-            regKeyTarget            = m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY_TARGET");
-
-            return regKeyTarget;
+            return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_REGKEY_TARGET");
         }
 
         public string GetRedistrInstallCommand(string strRedistrID)
@@ -109,9 +81,7 @@ namespace VmRedistrEngine
         /// </summary>
         public bool CanInstallRedistr(string strRedistrID)
         {
-            bool result = true;
-
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -119,9 +89,7 @@ namespace VmRedistrEngine
         /// </summary>
         public bool IsRedistrSupported(string strRedistrID)
         {
-            bool result = true;
-
-            return result;
+            return true;
         }
     }
 }
