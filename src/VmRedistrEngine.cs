@@ -122,7 +122,7 @@ namespace VmRedistrEngine
             // Binded UI data creation for successfull creation only 
             foreach (string id in lstStringRedistList)
             {
-                string descr = m_redistrDictionary.GetRedistrDescrption(id);
+                string descr = m_redistrDictionary.GetRedistrDescription(id);
 
                 // An ID with no description resource is skipped completely. It gets no internal
                 // entry and no UI row, so the returned list can be shorter than the input.

@@ -28,7 +28,7 @@ namespace VmRedistrEngine
             return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DLL_VERSION");
         }
 
-        public string GetRedistrDescrption(string strRedistrID)
+        public string GetRedistrDescription(string strRedistrID)
         {
             return m_resManager.GetString(strRedistrID.ToUpperInvariant() + "_DESCR");
         }
